@@ -1,0 +1,58 @@
+using System;
+using System.Windows.Forms;
+using Test_Browser;
+using Xunit;
+
+namespace FENLERIO_Programs.Tests
+{
+    // Each test reaches the class as the page's script does: through the browser's ObjectForScripting.
+    public class SerializerFunctionsTests
+    {
+        private static SerializerFunctions Attach()
+        {
+            WebBrowser browser = new WebBrowser();
+            new SerializerFunctions(browser);
+            return (SerializerFunctions)browser.ObjectForScripting;
+        }
+
+        [Fact]
+        public void SaveData_ThenLoadData_GivesBackEachNamesLastText()
+        {
+            SerializerFunctions external = Attach();
+            external.SaveData("test_first", "a long first text");
+            external.SaveData("test_second", "second");
+            external.SaveData("test_first", "short");
+
+            Assert.Equal("short", external.LoadData("test_first"));
+            Assert.Equal("second", external.LoadData("test_second"));
+        }
+
+        [Fact]
+        public void SaveData_RefusesANameOutsideTheSettingsFolder()
+        {
+            Assert.Throws<ArgumentException>(() => Attach().SaveData("../outside", "x"));
+        }
+
+        [Fact]
+        public void TestSaveAndLoad_ShowsThreeMessageBoxes()
+        {
+            SerializerFunctions external = Attach();
+            int closed = 0;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    form.Close();
+                    closed++;
+                    return;
+                }
+            };
+            timer.Start();
+            external.TestSaveAndLoad();
+            timer.Stop();
+
+            Assert.Equal(3, closed);
+        }
+    }
+}
