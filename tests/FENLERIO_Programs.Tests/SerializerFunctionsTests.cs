@@ -41,11 +41,10 @@ namespace FENLERIO_Programs.Tests
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms)
+                if (Application.OpenForms.Count > 0)
                 {
-                    form.Close();
+                    Application.OpenForms[0].Close();
                     closed++;
-                    return;
                 }
             };
             timer.Start();
