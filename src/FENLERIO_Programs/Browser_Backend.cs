@@ -99,6 +99,7 @@ namespace Test_Browser
         public string LoadData(string fileName)
         {
             string outData = "";
+            Directory.CreateDirectory(LocalAppDataPath);
 
             using (FileStream stream = File.Open(SettingsFilePath(fileName), FileMode.OpenOrCreate))
             {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Test_Browser;
 using Xunit;
@@ -18,7 +19,10 @@ namespace FENLERIO_Programs.Tests
         [Fact]
         public void SaveData_ThenLoadData_GivesBackEachNamesLastText()
         {
+            // A new local application data folder, as on first run: no settings folder yet.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
             SerializerFunctions external = Attach();
+            Assert.Equal("", external.LoadData("test_first"));
             external.SaveData("test_first", "a long first text");
             external.SaveData("test_second", "second");
             external.SaveData("test_first", "short");
