@@ -12,11 +12,11 @@ namespace Test_Browser
         /// <summary>
         /// This is just a class used to test mayn different things with the webbrowser component and security related conserns
         /// </summary>
-        /// <param name="webBroswerComponent"></param>
+        /// <param name="webBrowserComponent"></param>
         private WebBrowser browser;
-        public SerializerFunctions(WebBrowser webBroswerComponent)
+        public SerializerFunctions(WebBrowser webBrowserComponent)
         {
-            browser = webBroswerComponent;
+            browser = webBrowserComponent;
             browser.ObjectForScripting = this;
         }
         public void TestSaveAndLoad()
